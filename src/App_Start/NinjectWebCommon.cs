@@ -8,6 +8,8 @@ using Ninject.Web.Common;
 using neweadproject.Models;
 using Ninject.Syntax;
 
+[assembly: PreApplicationStartMethod(typeof(neweadproject.App_Start.NinjectWebCommon), "Start")]
+
 namespace neweadproject.App_Start
 {
     public static class NinjectWebCommon 

@@ -243,7 +243,7 @@ namespace neweadproject.Controllers
             for (int i=0; i< Request.Files.Count; i++)
             {
                 HttpPostedFileBase f = Request.Files[i];
-                f.SaveAs(Server.MapPath("\\PucitFiles\\" + Path.GetFileName(f.FileName)));
+                f.SaveAs(Server.MapPath("~/PucitFiles/" + Path.GetFileName(f.FileName)));
             }
             return View("confirm");
         }
@@ -257,7 +257,7 @@ namespace neweadproject.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase f = Request.Files[i];
-                f.SaveAs(Server.MapPath("\\FastFiles\\" + Path.GetFileName(f.FileName)));
+                f.SaveAs(Server.MapPath("~/FastFiles/" + Path.GetFileName(f.FileName)));
             }
             return View("confirm");
         }

@@ -1,0 +1,22 @@
+using System.Web.Http;
+using System.Web.Mvc;
+using System.Web.Routing;
+using neweadproject.App_Start;
+
+namespace neweadproject
+{
+    public class MvcApplication : System.Web.HttpApplication
+    {
+        protected void Application_Start()
+        {
+            GlobalConfiguration.Configure(WebApiConfig.Register);
+            FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
+            RouteConfig.RegisterRoutes(RouteTable.Routes);
+        }
+
+        protected void Application_End()
+        {
+            NinjectWebCommon.Stop();
+        }
+    }
+}
