@@ -10,10 +10,12 @@ using System.Data.Entity;
 
 namespace neweadproject.Controllers
 {
+    [Authorize]
     public class AdminEndController : Controller
     {         
         private neweadproject.Models.mcqprepDBEntities2 db = new mcqprepDBEntities2();
         Ipucitquestions iipq;
+        private static readonly string[] fileTypes = { ".pdf", ".doc", ".docx", ".txt", ".jpg", ".jpeg", ".png" };
 
          //The following is for DI. The technique is called Constructor Injection.
         
@@ -95,7 +97,11 @@ namespace neweadproject.Controllers
             string op3 = Request["op3"];
             string op4 = Request["op4"];
             string op_correct = Request["op_correct"];
-            pucitquest newq = db.pucitquests.First(i => i.Category == category && i.Question == old_question );
+            pucitquest newq = db.pucitquests.FirstOrDefault(i => i.Category == category && i.Question == old_question );
+            if (newq == null)
+            {
+                return HttpNotFound();
+            }
 
             newq.Question = new_question;
 
@@ -119,7 +125,11 @@ namespace neweadproject.Controllers
             mcqprepDBEntities2 db1 = new mcqprepDBEntities2();
             String cat = Request["Category"];
             String q = Request["Question"];
-            pucitquest targetingquestion = db1.pucitquests.First(i => i.Category == cat && i.Question == q);            
+            pucitquest targetingquestion = db1.pucitquests.FirstOrDefault(i => i.Category == cat && i.Question == q);            
+            if (targetingquestion == null)
+            {
+                return HttpNotFound();
+            }
             db.pucitquests.Attach(targetingquestion);
             db.pucitquests.Remove(targetingquestion);
             db.SaveChanges();
@@ -190,7 +200,11 @@ namespace neweadproject.Controllers
             string op3 = Request["op3"];
             string op4 = Request["op4"];
             string op_correct = Request["op_correct"];
-            fastquest newq =  db.fastquests.First(i => i.Category == category && i.Question == old_question);
+            fastquest newq =  db.fastquests.FirstOrDefault(i => i.Category == category && i.Question == old_question);
+            if (newq == null)
+            {
+                return HttpNotFound();
+            }
 
             newq.Question = new_question;
 
@@ -219,7 +233,11 @@ namespace neweadproject.Controllers
             mcqprepDBEntities2 db1 = new mcqprepDBEntities2();
             String cat = Request["Category"];
             String q = Request["Question"];
-            fastquest targetingquestion = db1.fastquests.First(i => i.Category == cat && i.Question == q);
+            fastquest targetingquestion = db1.fastquests.FirstOrDefault(i => i.Category == cat && i.Question == q);
+            if (targetingquestion == null)
+            {
+                return HttpNotFound();
+            }
             db.fastquests.Attach(targetingquestion);
             db.fastquests.Remove(targetingquestion);
             db.SaveChanges();
@@ -243,6 +261,10 @@ namespace neweadproject.Controllers
             for (int i=0; i< Request.Files.Count; i++)
             {
                 HttpPostedFileBase f = Request.Files[i];
+                if (!fileTypes.Contains(Path.GetExtension(f.FileName).ToLowerInvariant()))
+                {
+                    return new HttpStatusCodeResult(400, "File type not allowed");
+                }
                 f.SaveAs(Server.MapPath("~/PucitFiles/" + Path.GetFileName(f.FileName)));
             }
             return View("confirm");
@@ -257,10 +279,20 @@ namespace neweadproject.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 HttpPostedFileBase f = Request.Files[i];
+                if (!fileTypes.Contains(Path.GetExtension(f.FileName).ToLowerInvariant()))
+                {
+                    return new HttpStatusCodeResult(400, "File type not allowed");
+                }
                 f.SaveAs(Server.MapPath("~/FastFiles/" + Path.GetFileName(f.FileName)));
             }
             return View("confirm");
         }
         /*AdminEnd-Operation-Upload-Files-END */
+
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

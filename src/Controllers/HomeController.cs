@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
+using System.Web.Security;
 using neweadproject.Models;
 
 namespace neweadproject.Controllers
@@ -60,11 +62,15 @@ namespace neweadproject.Controllers
             string mobilenumber = Request["mobilenumber"];
             string securityquestion = Request["securityquestion"];
             string securityanswer = Request["securityanswer"];
+            if (username != null && username.StartsWith("a_"))
+            {
+                return RedirectToAction("signup");
+            }
             usercredential u = new usercredential();
             u.email = email;
             u.fullname = fullname;
             u.username = username;
-            u.password = password;
+            u.password = Crypto.HashPassword(password);
             u.city = city;
             u.country = country;
             u.mobilephone = mobilenumber;
@@ -97,11 +103,12 @@ namespace neweadproject.Controllers
 
             foreach (usercredential row in query)
             {
-                if (row.password.Equals(password2))
+                if (Crypto.VerifyHashedPassword(row.password, password2))
                 {
 
                     if (row.username.StartsWith("a_"))
                     {
+                        FormsAuthentication.SetAuthCookie(row.username, false);
                         return RedirectToAction("admin_end_uni_select", "AdminEnd");
                     }
                     else if (row.username.StartsWith("u_"))
@@ -131,5 +138,10 @@ namespace neweadproject.Controllers
             return View();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

@@ -68,5 +68,11 @@ namespace neweadproject.Controllers
         {
             return View(db.fastquests.ToList());
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

@@ -87,5 +87,11 @@ namespace neweadproject.Controllers
         {
             return View(db.pucitquests.ToList());
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
