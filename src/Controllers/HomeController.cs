@@ -30,9 +30,9 @@ namespace neweadproject.Controllers
         public JsonResult CheckUserName()
         {
             string userName = Request["username"];
-            usercredential cert= db.usercredentials.FirstOrDefault(x => x.username == userName);
+            usercredential credential= db.usercredentials.FirstOrDefault(x => x.username == userName);
             bool registered;
-            if (cert != null)
+            if (credential != null)
             {
                 registered = true;
             }
@@ -94,16 +94,16 @@ namespace neweadproject.Controllers
 
         public ActionResult confirmsignin()
         {
-            string username1 = Request["username"];
-            string password2 = Request["password"];
+            string username = Request["username"];
+            string password = Request["password"];
 
             var query = from x in db.usercredentials
-                        where x.username.Equals(username1)
+                        where x.username.Equals(username)
                         select x;
 
             foreach (usercredential row in query)
             {
-                if (Crypto.VerifyHashedPassword(row.password, password2))
+                if (Crypto.VerifyHashedPassword(row.password, password))
                 {
 
                     if (row.username.StartsWith("a_"))
