@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Web;
 using System.Web.Mvc;
 using neweadproject.Models;
@@ -13,7 +14,7 @@ namespace neweadproject.Controllers
     [Authorize]
     public class AdminEndController : Controller
     {         
-        private neweadproject.Models.mcqprepDBEntities2 db = new mcqprepDBEntities2();
+        private mcqprepDBEntities2 db = new mcqprepDBEntities2();
         Ipucitquestions iipq;
         private static readonly string[] fileTypes = { ".pdf", ".doc", ".docx", ".txt", ".jpg", ".jpeg", ".png" };
 
@@ -263,7 +264,7 @@ namespace neweadproject.Controllers
                 HttpPostedFileBase f = Request.Files[i];
                 if (!fileTypes.Contains(Path.GetExtension(f.FileName).ToLowerInvariant()))
                 {
-                    return new HttpStatusCodeResult(400, "File type not allowed");
+                    return new HttpStatusCodeResult(HttpStatusCode.BadRequest, "File type not allowed");
                 }
                 f.SaveAs(Server.MapPath("~/PucitFiles/" + Path.GetFileName(f.FileName)));
             }
@@ -281,7 +282,7 @@ namespace neweadproject.Controllers
                 HttpPostedFileBase f = Request.Files[i];
                 if (!fileTypes.Contains(Path.GetExtension(f.FileName).ToLowerInvariant()))
                 {
-                    return new HttpStatusCodeResult(400, "File type not allowed");
+                    return new HttpStatusCodeResult(HttpStatusCode.BadRequest, "File type not allowed");
                 }
                 f.SaveAs(Server.MapPath("~/FastFiles/" + Path.GetFileName(f.FileName)));
             }
